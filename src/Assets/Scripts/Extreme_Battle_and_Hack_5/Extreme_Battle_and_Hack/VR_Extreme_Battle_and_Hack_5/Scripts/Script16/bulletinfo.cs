@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class bulletinfo : MonoBehaviour
+{
+    public int AD;
+
+    void Start()
+    {
+        
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MenuController : MonoBehaviour
+{
+    public void OnSelectRole(int rol)
+    {
+
+        if (Playerinfo.PI != null)
+        {
+            Playerinfo.PI.role = (Role)rol;
+            PlayerPrefs.SetInt("MyChar", rol);
+        }
+
+    }
+}

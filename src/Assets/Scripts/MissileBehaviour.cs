@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class MissileBehaviour : MonoBehaviour
+{
+
+    private Rigidbody RB;
+    private GameObject me;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+        RB = this.GetComponent<Rigidbody>();
+        me = this.gameObject;
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.rotation = Quaternion.LookRotation(RB.velocity);
+    }
+
+
+    void OnCollisionEnter(Collision collision)
+    {
+        
+        
+
+        StartCoroutine("yeet");
+
+        Destroy(me);
+
+
+
+    }
+
+
+
+
+
+    IEnumerator yeet()
+    {
+        yield return new WaitForSeconds(0.2f);
+    }
+}
