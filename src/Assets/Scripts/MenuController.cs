@@ -7,7 +7,7 @@ public class MenuController : MonoBehaviour
 
         if (Playerinfo.PI != null)
         {
-            Playerinfo.PI.role = (Role)rol;
+            Playerinfo.PI.role = rol;
             PlayerPrefs.SetInt("MyChar", rol);
         }
 

@@ -1,0 +1,119 @@
+// Stand-in for Unity's physics components, kept plain: colliders are boxes around their object (a size, ignoring
+// rotation); Rigidbody moves by its velocity and gathered forces; CharacterController.Move stands on solid ground.
+namespace UnityEngine
+{
+    public enum CollisionFlags
+    {
+        None,
+        Below
+    }
+
+    public class Collider : Component
+    {
+        public bool isTrigger;
+        public Vector3 size = Vector3.one;
+
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        internal Vector3 Half()
+        {
+            Vector3 s = Vector3.Scale(size, transform.lossyScale) / 2;
+            return new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z));
+        }
+
+        internal bool Overlaps(Collider other)
+        {
+            Vector3 d = transform.position - other.transform.position, h = Half() + other.Half();
+            return System.Math.Abs(d.x) < h.x && System.Math.Abs(d.y) < h.y && System.Math.Abs(d.z) < h.z;
+        }
+
+        internal bool Moved()
+        {
+            return attachedRigidbody != null || GetComponentInParent<CharacterController>() != null;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+    }
+
+    public class CharacterController : Collider
+    {
+        public bool isGrounded;
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            Vector3 before = transform.position, h = Half();
+            transform.position = before + motion;
+            isGrounded = false;
+            foreach (GameObject go in Engine.Live())
+            {
+                BoxCollider ground = go.GetComponent<BoxCollider>();
+                if (ground == null || ground.isTrigger || ground.attachedRigidbody != null || motion.y > 0)
+                {
+                    continue;
+                }
+                Vector3 at = transform.position, g = ground.transform.position, gh = ground.Half();
+                float top = g.y + gh.y;
+                if (System.Math.Abs(at.x - g.x) < h.x + gh.x && System.Math.Abs(at.z - g.z) < h.z + gh.z
+                    && before.y - h.y >= top - 1e-3f && at.y - h.y <= top + 1e-3f)
+                {
+                    transform.position = new Vector3(at.x, top + h.y, at.z);
+                    isGrounded = true;
+                    if (motion.y < 0)
+                    {
+                        Engine.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { normal = Vector3.up, transform = ground.transform });
+                    }
+                }
+            }
+            return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+        }
+    }
+
+    public class ControllerColliderHit
+    {
+        public Vector3 normal;
+        public Transform transform;
+    }
+
+    public class Collision
+    {
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public bool useGravity = true;
+        public float mass = 1f;
+        Vector3 force;
+
+        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+
+        public void AddForce(Vector3 f)
+        {
+            force = force + f;
+        }
+
+        public void AddForce(float x, float y, float z)
+        {
+            AddForce(new Vector3(x, y, z));
+        }
+
+        internal void Integrate()
+        {
+            if (useGravity)
+            {
+                velocity.y -= 9.81f * Engine.step;
+            }
+            velocity = velocity + force / mass * Engine.step;
+            force = Vector3.zero;
+            transform.position = transform.position + velocity * Engine.step;
+        }
+    }
+
+    public class WheelCollider : Component
+    {
+        public float steerAngle;
+        public float motorTorque;
+    }
+}
