@@ -81,7 +81,7 @@ public class Phoom : MonoBehaviourPunCallbacks
             {
                 restartTimer();
             }
-            if (Game)
+            if (!Game)
             {
                 if (readytoStart)
                 {
