@@ -246,7 +246,7 @@ public static class Game
         top.Box(3, 1, 3, true);
         top.Add<topoftheisland>();
         Make("Island", 10, 1.5f, 0).Box(3, 3, 3, false);
-        Make("IslandFoot", 0, 0.5f, 8).Box(2, 1, 2, true).gameObject.Add<uptheisland>().tops = top.transform;
+        Make("IslandFoot", 3, 0.5f, 8).Box(2, 1, 2, true).gameObject.Add<uptheisland>().tops = top.transform;
         GameObject clock = Make("Clock", 0, 5, 10);
         clock.Add<PhotonView>();
         clock.Add<Grandtimer>().cc = clock.Add<TextMesh>();
