@@ -29,7 +29,7 @@ static class Play
     public static void Arena(int role)
     {
         Start();
-        Do("click Role" + role, "wait 0.1", "click Start", "wait 0.5");
+        Do("click Role" + role, "wait 0.1", "click Start", "wait 1");
     }
 
     public static void Do(params string[] lines)
@@ -54,6 +54,14 @@ static class Play
     public static int Count(string name)
     {
         return Engine.Live().Count(go => go.name == name);
+    }
+
+    public static void Click(int times)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            Do("press Mouse0", "wait 0.02");
+        }
     }
 
     public static GameObject Fire(string prefab, Vector3 from, Vector3 velocity)
