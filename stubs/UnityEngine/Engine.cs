@@ -49,7 +49,7 @@ namespace UnityEngine
             prefabs.Clear();
             scenes.Clear();
             Input.held.Clear();
-            Input.previous.Clear();
+            Input.pressed.Clear();
             now = 0;
             frame = 0;
             pendingScene = -1;
@@ -77,11 +77,11 @@ namespace UnityEngine
 
         public static void Key(KeyCode key, bool held)
         {
-            if (held)
+            if (held && Input.held.Add(key))
             {
-                Input.held.Add(key);
+                Input.pressed.Add(key);
             }
-            else
+            else if (!held)
             {
                 Input.held.Remove(key);
             }
@@ -99,9 +99,8 @@ namespace UnityEngine
         {
             frame++;
             now = frame * (double)step;
-            Input.down = new HashSet<KeyCode>(Input.held);
-            Input.down.ExceptWith(Input.previous);
-            Input.previous = new HashSet<KeyCode>(Input.held);
+            Input.down = Input.pressed;
+            Input.pressed = new HashSet<KeyCode>();
             WakePending();
             Starts();
             Broadcast("FixedUpdate");

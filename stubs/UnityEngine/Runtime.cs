@@ -19,7 +19,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), previous = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         internal static float mouseX, mouseY;
 
         public static bool GetKey(KeyCode key)
