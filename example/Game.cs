@@ -273,7 +273,7 @@ public static class Game
         Camera sight = gun.Add<Camera>();
         Bullets bullets = gun.Add<Bullets>();
         bullets.bulletspeed = 20;
-        bullets.attackspeed = 5;
+        bullets.attackspeed = 10;
         bullets.bulletsource = sight;
         bullets.lul = timer;
         bullets.slider = Bar("GunHeat", 240);
