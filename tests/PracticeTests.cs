@@ -17,7 +17,9 @@ public class PracticeTests
         lmao timer = Game.Find("PracticeTimer").GetComponent<lmao>();
         Assert.InRange(timer.boxhit, 1, 10);
         Assert.Contains("Boxes hit: " + timer.boxhit + "\n Bullets used:10", Text("Timer"));
-        Do("wait 14");
+        Do("wait 13.7");
+        Assert.Null(Game.Find("Star"));
+        Do("wait 0.3");
         Assert.Contains("Accuracy: " + timer.boxhit * 10 + "% ", Text("Timer"));
         Assert.NotNull(Game.Find("Star"));
     }
