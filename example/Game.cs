@@ -80,18 +80,15 @@ public static class Game
 
     static void Prefabs()
     {
-        GameObject small = Make("17mm");
-        small.tag = "bullets";
-        small.Add<Rigidbody>().useGravity = false;
-        small.Box(0.1f, 0.1f, 0.1f, true);
-        small.Add<bulletinfo>();
-        Engine.AddPrefab(small, "17mm");
-        GameObject large = Make("42mm");
-        large.tag = "bigbullets";
-        large.Add<Rigidbody>().useGravity = false;
-        large.Box(0.2f, 0.2f, 0.2f, true);
-        large.Add<bulletinfo>();
-        Engine.AddPrefab(large, "42mm");
+        foreach (var (name, tag, size) in new[] { ("17mm", "bullets", 0.1f), ("42mm", "bigbullets", 0.2f) })
+        {
+            GameObject bullet = Make(name);
+            bullet.tag = tag;
+            bullet.Add<Rigidbody>().useGravity = false;
+            bullet.Box(size, size, size, true);
+            bullet.Add<bulletinfo>();
+            Engine.AddPrefab(bullet, name);
+        }
         GameObject missile = Make("MIsil");
         missile.Add<Rigidbody>();
         missile.Box(0.2f, 0.2f, 0.2f, false);

@@ -198,10 +198,6 @@ namespace UnityEngine
 
         internal static void Toggle(GameObject go, bool on)
         {
-            if (!go.active)
-            {
-                return;
-            }
             if (!go.awake)
             {
                 WakePending();
@@ -214,7 +210,13 @@ namespace UnityEngine
                     Call(mb, on ? "OnEnable" : "OnDisable", null);
                 }
             }
-            go.transform.children.ToArray().ForEach(t => Toggle(t.gameObject, on));
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                if (child.gameObject.active)
+                {
+                    Toggle(child.gameObject, on);
+                }
+            }
         }
 
         static void Starts()

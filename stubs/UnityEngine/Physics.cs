@@ -84,7 +84,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        public float mass = 1f;
         Vector3 force;
 
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -105,7 +104,7 @@ namespace UnityEngine
             {
                 velocity.y -= 9.81f * Engine.step;
             }
-            velocity = velocity + force / mass * Engine.step;
+            velocity = velocity + force * Engine.step;
             force = Vector3.zero;
             transform.position = transform.position + velocity * Engine.step;
         }

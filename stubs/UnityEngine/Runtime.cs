@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, A, D, E, F, G, J, L, N, O, P, Q, S, U, V, W, Space, LeftShift, Escape, LeftBracket, RightBracket, Mouse0, Mouse1
+        A, D, E, F, G, J, L, N, O, P, Q, S, U, V, W, Space, LeftShift, Escape, LeftBracket, RightBracket, Mouse0, Mouse1
     }
 
     public static class Time

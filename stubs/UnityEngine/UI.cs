@@ -40,11 +40,10 @@ namespace UnityEngine.UI
 
     public class Slider : Component
     {
-        public float minValue;
         public float maxValue = 1f;
         float current;
 
-        public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value { get { return current; } set { current = Mathf.Clamp(value, 0, maxValue); } }
     }
 
     public class Button : Component
