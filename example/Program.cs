@@ -6,9 +6,16 @@ Game.Start(args.Length > 0 ? args[0] : "Menu");
 string line;
 while ((line = Console.ReadLine()) != null)
 {
-    string output = Game.Do(line);
-    if (output.Length > 0)
+    try
     {
-        Console.WriteLine(output);
+        string output = Game.Do(line);
+        if (output.Length > 0)
+        {
+            Console.WriteLine(output);
+        }
+    }
+    catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+    {
+        Console.WriteLine("bad command: " + line);
     }
 }
