@@ -195,11 +195,6 @@ namespace UnityEngine
         {
             return value < min ? min : value > max ? max : value;
         }
-
-        public static int Clamp(int value, int min, int max)
-        {
-            return value < min ? min : value > max ? max : value;
-        }
     }
 
     public static class Random

@@ -102,10 +102,6 @@ namespace UnityEngine
             T added = new T();
             added.gameObject = this;
             components.Add(added);
-            if (awake && activeInHierarchy && added is MonoBehaviour mb)
-            {
-                Engine.Wake(mb);
-            }
             return added;
         }
 
@@ -133,7 +129,7 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>()
         {
