@@ -11,9 +11,9 @@ public class PracticeTests
         Start("Practice");
         Do("click Star", "wait 0.1");
         Assert.Null(Game.Find("Star"));
-        Game.Find("Target0").transform.position = new Vector3(0, 1, 0);
+        Game.Find("Target0").transform.position = new Vector3(0, 1, 0.5f);
         Do("hold Mouse0", "wait 1", "release Mouse0", "wait 0.02");
-        Assert.NotEqual(new Vector3(0, 1, 0), At("Target0"));
+        Assert.NotEqual(new Vector3(0, 1, 0.5f), At("Target0"));
         lmao timer = Game.Find("PracticeTimer").GetComponent<lmao>();
         Assert.InRange(timer.boxhit, 1, 10);
         Assert.Contains("Boxes hit: " + timer.boxhit + "\n Bullets used:10", Text("Timer"));
