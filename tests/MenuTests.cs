@@ -67,7 +67,8 @@ public class MenuTests
     {
         Start();
         Do("set MultiplayerSettings.multiplayerSetting.delayStart true", "wait 0.1", "click Start", "wait 0.1");
-        Do("join Bob", "join Carl", "join Dan", "wait 5.8");
+        Do("join Bob", "join Carl", "join Dan", "join Eve", "join Fay", "wait 5.8");
+        Assert.Equal(4, PhotonNetwork.PlayerList.Length);
         Assert.False(PhotonNetwork.CurrentRoom.IsOpen);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         Do("wait 0.4");

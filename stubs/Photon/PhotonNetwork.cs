@@ -113,10 +113,14 @@ namespace Photon.Pun
             }
         }
 
-        internal void Answer(Action change, Action<MonoBehaviourPunCallbacks> callback)
+        internal void Answer(Action change, Action<MonoBehaviourPunCallbacks> callback, Room entered = null)
         {
             inbox.Add((Engine.frame, () =>
             {
+                if (entered != null && !entered.HasSpace())
+                {
+                    return;
+                }
                 change?.Invoke();
                 targets.ToArray().ToList().ForEach(callback);
             }));
@@ -280,10 +284,10 @@ namespace Photon.Pun
                 }
                 open.Enter(other);
             }
-            else if (h.room.HasSpace())
+            else
             {
                 Room joined = h.room;
-                h.Answer(() => joined.Enter(other), t => t.OnPlayerEnteredRoom(other));
+                h.Answer(() => joined.Enter(other), t => t.OnPlayerEnteredRoom(other), joined);
             }
         }
 
