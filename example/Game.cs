@@ -421,6 +421,14 @@ public static class Game
             : go.GetComponent<TextMesh>() is TextMesh m ? new[] { go.name + ": " + m.text }
             : go.GetComponent<Slider>() is Slider s ? new[] { go.name + ": " + s.value + " / " + s.maxValue }
             : go.GetComponent<Button>() != null ? new[] { "[" + go.name + "]" } : new string[0]);
-        return string.Join("\n", lines.Select(l => l.Replace("\n", " | ")));
+        var colours = Engine.Live().SelectMany(go => new[] { go.GetComponent<MeshRenderer>()?.sharedMaterial?.color, go.GetComponent<TextMesh>()?.color }
+            .Where(c => c != null).Select(c => go.name + " colour: " + Colour(c.Value)));
+        return string.Join("\n", lines.Concat(colours).Select(l => l.Replace("\n", " | ")));
+    }
+
+    static string Colour(Color c)
+    {
+        string named = typeof(Color).GetProperties(BindingFlags.Static | BindingFlags.Public).FirstOrDefault(p => p.GetValue(null).Equals(c))?.Name;
+        return named ?? "RGBA(" + c.r + ", " + c.g + ", " + c.b + ", " + c.a + ")";
     }
 }
