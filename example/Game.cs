@@ -267,7 +267,9 @@ public static class Game
         }
 
         GameObject gun = Make("PracticeGun", 0, 1, -8);
-        Camera sight = gun.Add<Camera>();
+        GameObject aim = Make("GunCamera");
+        Camera sight = aim.Add<Camera>();
+        aim.Add<gimbal>().target = gun.transform;
         Bullets bullets = gun.Add<Bullets>();
         bullets.bulletspeed = 20;
         bullets.attackspeed = 10;
@@ -277,6 +279,7 @@ public static class Game
         gun.Add<Missiles>().bulletsource = sight;
 
         GameObject car = Make("Car", 10, 0.5f, 0);
+        car.Add<Rigidbody>().useGravity = false;
         controller drive = car.Add<controller>();
         drive.maxMotorTorque = 100;
         drive.maxSteeringAngle = 30;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics components, kept plain: colliders are boxes around their object (a size, ignoring
-// rotation); Rigidbody moves by its velocity and gathered forces; CharacterController.Move stands on solid ground.
+// rotation); Rigidbody moves by its velocity and gathered forces, or by its wheels; CharacterController.Move
+// stands on solid ground.
 namespace UnityEngine
 {
     public enum CollisionFlags
@@ -100,6 +101,7 @@ namespace UnityEngine
 
         internal void Integrate()
         {
+            WheelCollider.Drive(this);
             if (useGravity)
             {
                 velocity.y -= 9.81f * Engine.step;
@@ -114,5 +116,33 @@ namespace UnityEngine
     {
         public float steerAngle;
         public float motorTorque;
+        const float grip = 0.02f;
+
+        // The wheels under a body grip the ground: it goes at the mean of their pushes (along each wheel's forward,
+        // turned by its steerAngle) and turns by their moment about its centre.
+        internal static void Drive(Rigidbody body)
+        {
+            Vector3 push = Vector3.zero;
+            float turn = 0, spread = 0;
+            int count = 0;
+            for (int i = 0; i < body.transform.childCount; i++)
+            {
+                WheelCollider wheel = body.transform.GetChild(i).GetComponent<WheelCollider>();
+                if (wheel != null)
+                {
+                    Vector3 r = wheel.transform.position - body.transform.position;
+                    Vector3 f = wheel.transform.rotation * Quaternion.Euler(0, wheel.steerAngle, 0) * Vector3.forward * wheel.motorTorque * grip;
+                    push = push + f;
+                    turn += Vector3.Cross(r, f).y;
+                    spread += r.x * r.x + r.z * r.z;
+                    count++;
+                }
+            }
+            if (count > 0)
+            {
+                body.velocity = push / count;
+                body.rotation = Quaternion.Euler(0, turn / spread * Engine.step * 180 / Mathf.PI, 0) * body.rotation;
+            }
+        }
     }
 }
