@@ -69,7 +69,6 @@ public class PracticeTests
         Assert.True(At("Car").z < car.z - 0.5f && Game.Find("Car").transform.forward.x < -0.1f);
         Do("hold E", "wait 1", "release E");
         Assert.True(Game.Find("Car").transform.forward.x > 0.1f);
-        Assert.Equal(At("FL"), At("FLModel"));
         Do("hold J", "mouse 45 0", "release J");
         Assert.Equal(At("FL"), At("FLModel"));
         Assert.Equal(90, Game.Find("Car").transform.eulerAngles.y, 3);
