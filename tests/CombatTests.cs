@@ -15,8 +15,8 @@ public class CombatTests
         Click(1);
         Assert.Equal(100, Game.Find("42mm(Clone)").GetComponent<bulletinfo>().AD);
         Assert.Equal(20, Game.Find("42mm(Clone)").GetComponent<Rigidbody>().velocity.magnitude, 3);
-        Assert.Equal("110", Text("Heat"));
-        Assert.Equal("148", Text("Ammo"));
+        Assert.Equal("100", Text("Heat"));
+        Assert.Equal("149", Text("Ammo"));
         Do("wait 5");
         Assert.Equal("0", Text("Heat"));
         Assert.Equal("", Text("GameText"));
@@ -43,7 +43,7 @@ public class CombatTests
         Arena(3);
         Do("wait 3", "press V", "press F", "wait 0.02");
         Click(1);
-        Assert.Equal(2, Count("17mm(Clone)"));
+        Assert.Equal(1, Count("17mm(Clone)"));
         Assert.Equal(0, Count("42mm(Clone)"));
     }
 
@@ -53,7 +53,7 @@ public class CombatTests
         Arena(3);
         Do("press V", "wait 0.02");
         Click(2);
-        Assert.InRange(Com.cooldownLimit, 170, 210);
+        Assert.InRange(Com.cooldownLimit, 160, 200);
         Assert.Equal(290, Com.currentHealth);
         Click(2);
         Assert.True(Com.currentHealth < 290);

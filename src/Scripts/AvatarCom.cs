@@ -73,7 +73,7 @@ public class AvatarCom : MonoBehaviour
         Disconnect.onClick.AddListener(LeaveGame);
         if (PhotonNetwork.IsMasterClient)
         {
-            StartCoroutine("Startext", RpcTarget.AllViaServer);
+            StartCoroutine("Startext");
         }
         spread = 0.005f;
         if (Team == 1)
@@ -158,7 +158,7 @@ public class AvatarCom : MonoBehaviour
                     SetupAmmo--;
                     cooldownLimit += bulletheat;
                 }
-                else if (SetupAmmo > 0 && Playerinfo.PI.role != 6)
+                else if (SetupAmmo > 0 && Playerinfo.PI.role != 6 && Playerinfo.PI.role != 3)
                 {
                     PV.RPC("Shoot", RpcTarget.All);
                     SetupAmmo--;
@@ -501,6 +501,10 @@ public class AvatarCom : MonoBehaviour
     [PunRPC]
     void Displayl(int dip)
     {
+        if (!PV.IsMine)
+        {
+            return;
+        }
         if (dip > 0)
         {
             Gametext.text = (dip).ToString();
