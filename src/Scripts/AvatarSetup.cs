@@ -22,7 +22,7 @@ public class AvatarSetup : MonoBehaviour
     public int Ammo;
     public int CooldownLimit;
     public int cooldownps;
-    void Start()
+    void Awake()
     {
         PV = GetComponent<PhotonView>();
         MS = GetComponent<Playermovement>();

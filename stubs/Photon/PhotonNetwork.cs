@@ -235,8 +235,13 @@ namespace Photon.Pun
 
         public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group = 0)
         {
-            GameObject made = UnityEngine.Object.Instantiate(Resources.Load(prefabName) as GameObject, position, rotation);
+            // As PUN does, the copy gets its views and owner before it wakes.
+            GameObject prefab = Resources.Load(prefabName) as GameObject;
+            prefab.active = false;
+            GameObject made = UnityEngine.Object.Instantiate(prefab, position, rotation);
+            prefab.active = true;
             Own(made.transform);
+            made.SetActive(true);
             return made;
         }
 

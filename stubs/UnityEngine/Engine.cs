@@ -53,6 +53,7 @@ namespace UnityEngine
             now = 0;
             frame = 0;
             pendingScene = -1;
+            building = true; // until the first scene is built: the prefabs built before it never wake
             SceneManager.Forget();
         }
 
