@@ -52,6 +52,7 @@ public class MenuTests
     {
         Start();
         Do("set MultiplayerSettings.multiplayerSetting.delayStart true", "wait 0.1", "click Start", "wait 3");
+        Do("join Ann", "wait 1", "leave Ann", "wait 11");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         Do("join Bob", "wait 9.8");
         Assert.Contains("Someone else joined", Log);

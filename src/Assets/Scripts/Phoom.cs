@@ -279,7 +279,11 @@ public class Phoom : MonoBehaviourPunCallbacks
     {
         base.OnPlayerLeftRoom(otherPlayer);
         Debug.Log(otherPlayer.NickName + "ragequit.");
-        playingPlayers--;
+        waitingPlayers--;
+        if (Game)
+        {
+            playingPlayers--;
+        }
 
     }
 
