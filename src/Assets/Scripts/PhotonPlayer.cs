@@ -28,7 +28,7 @@ public class PhotonPlayer : MonoBehaviour
     {
         if (myAvatar == null && myTeam != 0)
         {
-            if (Playerinfo.PI.role == Role.SPECTATOR)
+            if (Playerinfo.PI.role == Role.SPECTATOR && PV.IsMine)
             {
                 myAvatar = PhotonNetwork.Instantiate(System.IO.Path.Combine("PhotonPrefabs", "Spectator"), gamesetup.GS.SPP[0].position, gamesetup.GS.SPP[0].rotation, 0);
             }
@@ -104,7 +104,7 @@ public class PhotonPlayer : MonoBehaviour
                     else
                     {
 
-                        myAvatar = PhotonNetwork.Instantiate(System.IO.Path.Combine("PhotonPrefabs", "PlayerAvatar"), gamesetup.GS.SPP[0].position, Quaternion.LookRotation(new Vector3(0, 180, 0)), 0);
+                        myAvatar = PhotonNetwork.Instantiate(System.IO.Path.Combine("PhotonPrefabs", "PlayerAvatar"), gamesetup.GS.SPP[0].position, Quaternion.Euler(0, 180, 0), 0);
 
                     }
 
