@@ -21,7 +21,7 @@ public class powerune : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "bullets" && !ifImhit)
+        if (other.tag == "bullets" && !ifImhit && PhotonNetwork.IsMasterClient)
         {
 
             PV.RPC("Turnred", RpcTarget.AllBuffered);

@@ -53,7 +53,7 @@ public class powerunemain : MonoBehaviour
                     }
                 }
             }
-            PV.RPC("Lightitup", RpcTarget.All);
+            Lightitup();
 
             numhit = 0;
         }
