@@ -25,7 +25,7 @@ public class PracticeTests
     }
 
     [Fact]
-    public void PracticeGunSpendsItsHeatBudgetButSpaceAndFFireFreely()
+    public void PracticeGunSpendsItsHeatBudgetOnMouseAndSpaceButFFiresFreely()
     {
         Start("Practice");
         lmao timer = Game.Find("PracticeTimer").GetComponent<lmao>();
@@ -36,7 +36,7 @@ public class PracticeTests
         Assert.InRange(timer.totalbullets - shots, 3, 5);
         shots = timer.totalbullets;
         Do("hold Space", "wait 1", "release Space");
-        Assert.InRange(timer.totalbullets - shots, 9, 11);
+        Assert.InRange(timer.totalbullets - shots, 3, 5);
         Do("hold F", "wait 0.1", "release F");
         Assert.Equal(1, Count("42mm(Clone)"));
     }
@@ -69,6 +69,9 @@ public class PracticeTests
         Assert.True(At("Car").z < car.z - 0.5f && Game.Find("Car").transform.forward.x < -0.1f);
         Do("hold E", "wait 1", "release E");
         Assert.True(Game.Find("Car").transform.forward.x > 0.1f);
+        walker = At("Walker");
+        Do("hold W LeftShift", "wait 1", "release LeftShift", "wait 1", "release W");
+        Assert.Equal(walker.z + 6.6f + 6, At("Walker").z, 1);
         Do("hold J", "mouse 45 0", "release J");
         Assert.Equal(At("FL"), At("FLModel"));
         Assert.Equal(90, Game.Find("Car").transform.eulerAngles.y, 3);

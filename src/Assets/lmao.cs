@@ -52,10 +52,11 @@ public class Bullets : MonoBehaviour
                 lul.totalbullets++;
             }
         }
-        else if (Input.GetKey("space") && Time.time >= attackrate)
+        else if (Input.GetKey("space") && Time.time >= attackrate && cooldownLimit > 0)
         {
             attackrate = Time.time + 1 / attackspeed; //attack speed
             Shoot();
+            cooldownLimit -= bulletheat;
             if (lul.timing == true)
             {
                 lul.totalbullets++;

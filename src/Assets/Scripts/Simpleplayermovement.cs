@@ -43,5 +43,9 @@ public class SImplemove : MonoBehaviour
         {
             CC.Move(transform.right * Time.deltaTime * movespeed);
         }
+        if (Input.GetKey(KeyCode.LeftShift))
+        {
+            movespeed /= 1.1f;
+        }
     }
 }
