@@ -12,7 +12,7 @@ public class EnemyNumberCoutner : MonoBehaviour
     {
         names = GetComponent<TextMesh>();
         PV = GetComponent<PhotonView>();
-        PV.ViewID = 350 + Random.Range(0,100);
+        PV.ViewID = 350 + PV.OwnerActorNr;
         AssignNum();
     }
 

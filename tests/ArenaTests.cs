@@ -80,6 +80,7 @@ public class ArenaTests
         Base target = Game.Find("Base2").GetComponent<Base>();
         Do("wait 2");
         Assert.Equal("4990", Text("Base2Label"));
+        Assert.Equal(0, Count("17mm(Clone)"));
         Do("hold Mouse0", "wait 0.1", "release Mouse0", "wait 2");
         Assert.Equal("4980", Text("Base2Label"));
         target.basehealth = 15;

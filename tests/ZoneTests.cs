@@ -29,16 +29,16 @@ public class ZoneTests
         Arena(4);
         Do("hold W", "wait 4", "release W", "press U");
         Assert.Equal("Just imagine it's going up. \n Give it 7 seconds.", Text("GameText"));
-        Do("wait 7.1");
+        Do("press Mouse0", "wait 7.1");
         Assert.Equal(At("IslandTop").x, At("PlayerAvatar(Clone)").x);
         Assert.Equal("\n Press U to get large bullets.", Text("GameText"));
         Do("press U", "wait 0.1");
         int ammo = Com.SetupAmmo;
-        Do("wait 3");
-        Assert.Equal(ammo + 8, Com.SetupAmmo);
+        Do("press Mouse0", "wait 3");
+        Assert.Equal(ammo - 1 + 8, Com.SetupAmmo);
         Do("hold W", "wait 2", "release W", "wait 3");
         Assert.Equal("", Text("GameText"));
-        Assert.Equal(ammo + 8, Com.SetupAmmo);
+        Assert.Equal(ammo + 7, Com.SetupAmmo);
     }
 
     [Fact]
@@ -71,7 +71,7 @@ public class ZoneTests
     {
         Arena(1);
         Assert.Equal("1", Text("Nameplate"));
-        Assert.InRange(Game.Find("Nameplate").GetComponent<Photon.Pun.PhotonView>().ViewID, 350, 449);
+        Assert.Equal(351, Game.Find("Nameplate").GetComponent<Photon.Pun.PhotonView>().ViewID);
         Do("hold W", "wait 5", "release W");
         Assert.DoesNotContain("Yeet", Log);
         Do("hold W", "wait 1", "release W");

@@ -35,6 +35,8 @@ namespace Photon.Pun
         public int ViewID;
         internal int owner;
 
+        public int OwnerActorNr { get { return owner; } }
+
         public bool IsMine { get { return owner == 0 ? PhotonNetwork.IsMasterClient : owner == PhotonNetwork.handler.local.ActorNumber; } }
 
         public void RPC(string methodName, RpcTarget target, params object[] parameters)

@@ -35,6 +35,9 @@ public class Baseplates : MonoBehaviour
                 BP.GetComponentInParent<Base>().TakeDamage(other.GetComponent<bulletinfo>().AD);
             }
         }
-        Destroy(other);
+        if (other.tag == "mycan" || other.tag == "bigbullets" || other.tag == "bullets")
+        {
+            Destroy(other.gameObject);
+        }
     }
 }

@@ -34,9 +34,8 @@ public class uptheisland : MonoBehaviour
         {
             other.GetComponent<AvatarCom>().closenough(false);
             other.GetComponent<AvatarCom>().Gametext.text = "";
-
+            StopCoroutine("TakeFiveSeconds");
         }
-        StopCoroutine("TakeFiveSeconds");
 
     }
 
