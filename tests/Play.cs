@@ -23,6 +23,7 @@ static class Play
             File.Delete("playerprefs.txt");
         }
         System.Console.SetOut(log = new StringWriter());
+        System.Console.SetError(log);
         Game.Start(scene);
     }
 

@@ -36,6 +36,7 @@ public class ZoneTests
         int ammo = Com.SetupAmmo;
         Do("press Mouse0", "wait 3");
         Assert.Equal(ammo - 1 + 8, Com.SetupAmmo);
+        Assert.DoesNotContain("Exception", Log);
         Do("hold W", "wait 2", "release W", "wait 3");
         Assert.Equal("", Text("GameText"));
         Assert.Equal(ammo + 7, Com.SetupAmmo);

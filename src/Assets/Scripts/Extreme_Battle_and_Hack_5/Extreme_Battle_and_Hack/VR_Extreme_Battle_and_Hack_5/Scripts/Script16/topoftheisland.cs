@@ -23,7 +23,7 @@ public class topoftheisland : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if (Input.GetKeyDown(KeyCode.U))
+        if (Input.GetKeyDown(KeyCode.U) && other.GetComponent<AvatarCom>() != null)
         {
             StartCoroutine("GiveBullets", other);
             other.GetComponent<AvatarCom>().Gametext.text = "Leave the area to stop getting bullets";
