@@ -4,7 +4,7 @@ using UnityEngine;
 public class Basehealthbar : MonoBehaviour
 {
     public Base Besa;
-    private TextMesh bruh;
+    private TextMesh healthText;
     private int timescalled;
     private PhotonView pv;
 
@@ -13,7 +13,7 @@ public class Basehealthbar : MonoBehaviour
     {
         timescalled = 0;
         pv = GetComponent<PhotonView>();
-        bruh = GetComponent<TextMesh>();
+        healthText = GetComponent<TextMesh>();
     }
 
     // Update is called once per frame
@@ -21,10 +21,10 @@ public class Basehealthbar : MonoBehaviour
     {
         if (Besa.basehealth < 0)
         {
-            bruh.text = "*_*";
+            healthText.text = "*_*";
             return;
         }
-        bruh.text = Besa.basehealth.ToString();
+        healthText.text = Besa.basehealth.ToString();
     }
 
     [PunRPC]

@@ -100,7 +100,7 @@ public class AvatarCom : MonoBehaviour
     }
 
     private float attackrate = 1f;
-    private float thirtyseconds =10;
+    private float timerEnd =10;
 
     // Update is called once per frame
     void Update()
@@ -215,7 +215,7 @@ public class AvatarCom : MonoBehaviour
         CooldownBar.value = cooldownLimit;
         if (timing)
         {
-            float seconds = thirtyseconds - Time.time;
+            float seconds = timerEnd - Time.time;
             if (seconds <= 0)
             {
                 timing = false;
@@ -287,7 +287,7 @@ public class AvatarCom : MonoBehaviour
     }
     public void TimeMebihct()
     {
-        thirtyseconds = Time.time + 5f;
+        timerEnd = Time.time + 5f;
         timing = true;
         Debug.Log(timing);
     }
@@ -299,13 +299,13 @@ public class AvatarCom : MonoBehaviour
         }
         near = close;
     }
-    public void closetoregen(bool closee)
+    public void closetoregen(bool close)
     {
-        if (closee == false)
+        if (close == false)
         {
             runicTimer.text = " "; //revert back to blank text when ya run away
         }
-        nearegen = closee;
+        nearegen = close;
     }
 
     public void takeDamage(int damage)
@@ -499,15 +499,15 @@ public class AvatarCom : MonoBehaviour
         Destroy(bullet, 3f);
     }
     [PunRPC]
-    void Displayl(int dip)
+    void Displayl(int count)
     {
         if (!PV.IsMine)
         {
             return;
         }
-        if (dip > 0)
+        if (count > 0)
         {
-            Gametext.text = (dip).ToString();
+            Gametext.text = count.ToString();
         }
         else
         {

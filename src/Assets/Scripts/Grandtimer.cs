@@ -9,7 +9,7 @@ public class Grandtimer : MonoBehaviour
     private PhotonView PV;
 
 
-    double theThreeMinuteTimer;
+    double phaseEnd;
 
     int timesCalled;
 
@@ -23,7 +23,7 @@ public class Grandtimer : MonoBehaviour
 
         if (PhotonNetwork.IsMasterClient)
         {
-            theThreeMinuteTimer = PhotonNetwork.Time + 5;
+            phaseEnd = PhotonNetwork.Time + 5;
         }
          timesCalled = 0;
 
@@ -34,15 +34,15 @@ public class Grandtimer : MonoBehaviour
     void Update()
     {
         
-        if( theThreeMinuteTimer - PhotonNetwork.Time > 0)
+        if( phaseEnd - PhotonNetwork.Time > 0)
         {
             if (PhotonNetwork.IsMasterClient)
             {
-                PV.RPC("updateClock", RpcTarget.All, theThreeMinuteTimer - PhotonNetwork.Time);
+                PV.RPC("updateClock", RpcTarget.All, phaseEnd - PhotonNetwork.Time);
             }
             
         }
-        else if(theThreeMinuteTimer - PhotonNetwork.Time < 0)
+        else if(phaseEnd - PhotonNetwork.Time < 0)
         {
 
             if (PhotonNetwork.IsMasterClient)
@@ -50,7 +50,7 @@ public class Grandtimer : MonoBehaviour
                 RefreshTimes();
 
 
-                PV.RPC("updateClock", RpcTarget.All, theThreeMinuteTimer - PhotonNetwork.Time);
+                PV.RPC("updateClock", RpcTarget.All, phaseEnd - PhotonNetwork.Time);
             }
         }
        
@@ -58,9 +58,9 @@ public class Grandtimer : MonoBehaviour
 
 
     [PunRPC]
-    void updateClock(double Tise)
+    void updateClock(double timeLeft)
     {
-        if(Tise < 5)
+        if(timeLeft < 5)
         {
             cc.color = Color.red;
         }
@@ -68,7 +68,7 @@ public class Grandtimer : MonoBehaviour
         {
             cc.color = Color.white;
         }
-        cc.text = Tise.ToString("f0");
+        cc.text = timeLeft.ToString("f0");
     }
 
 
@@ -78,11 +78,11 @@ public class Grandtimer : MonoBehaviour
         {
 
             timesCalled = timesCalled + 1;
-            theThreeMinuteTimer = PhotonNetwork.Time + 180;
+            phaseEnd = PhotonNetwork.Time + 180;
         }
         else if(timesCalled == 1)
         {
-            theThreeMinuteTimer = PhotonNetwork.Time + 420;
+            phaseEnd = PhotonNetwork.Time + 420;
             timesCalled = timesCalled + 1;
         }
         

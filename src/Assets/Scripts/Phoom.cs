@@ -23,8 +23,8 @@ public class Phoom : MonoBehaviourPunCallbacks
     bool readytoStart;
     public float startingTime;
 
-    float minPlayers;
-    float maxPlayers;
+    float notFullCountdown;
+    float fullRoomCountdown;
     float timetoStart;
 
     private void Awake()
@@ -66,8 +66,8 @@ public class Phoom : MonoBehaviourPunCallbacks
         PV = GetComponent<PhotonView>();
         readytoCount = false;
         readytoStart = false;
-        minPlayers = timetoStart;
-        maxPlayers = 6;
+        notFullCountdown = timetoStart;
+        fullRoomCountdown = 6;
         timetoStart = startingTime;
     }
 
@@ -85,16 +85,16 @@ public class Phoom : MonoBehaviourPunCallbacks
             {
                 if (readytoStart)
                 {
-                    maxPlayers = maxPlayers - Time.deltaTime;
-                    minPlayers = maxPlayers;
-                    timetoStart = minPlayers;
+                    fullRoomCountdown = fullRoomCountdown - Time.deltaTime;
+                    notFullCountdown = fullRoomCountdown;
+                    timetoStart = notFullCountdown;
 
                 }
                 else if (readytoCount)
                 {
 
-                    minPlayers = minPlayers - Time.deltaTime;
-                    timetoStart = minPlayers;
+                    notFullCountdown = notFullCountdown - Time.deltaTime;
+                    timetoStart = notFullCountdown;
 
                 }
 
@@ -213,9 +213,9 @@ public class Phoom : MonoBehaviourPunCallbacks
 
     void restartTimer()
     {
-        minPlayers = startingTime;
+        notFullCountdown = startingTime;
         timetoStart = startingTime;
-        maxPlayers = 6;
+        fullRoomCountdown = 6;
         readytoCount = false;
         readytoStart = false;
 

@@ -136,9 +136,9 @@ public class PhotonPlayer : MonoBehaviour
     }
 
     [PunRPC]
-    void RPC_Sendteam(int steam)
+    void RPC_Sendteam(int team)
     {
-        myTeam = steam;
+        myTeam = team;
     }
 
 

@@ -17,7 +17,7 @@ public class Playermovement : MonoBehaviour
     public float jumpSpeed = 8.0F;
     public float gravity = 20.0F;
 
-    private float SlopeAngle;
+    private float SlopeFactor;
     private Vector3 withoutyforward;
     private Vector3 withoutyright;
     private Vector3 withoutynormal;
@@ -83,19 +83,19 @@ public class Playermovement : MonoBehaviour
             if (Input.GetKey(KeyCode.W))
             {
 
-                CC.Move(withoutyforward * Time.deltaTime * movespeed * SlopeAngle);
+                CC.Move(withoutyforward * Time.deltaTime * movespeed * SlopeFactor);
             }
             if (Input.GetKey(KeyCode.A))
             {
-                CC.Move(-withoutyright * Time.deltaTime * movespeed * SlopeAngle);
+                CC.Move(-withoutyright * Time.deltaTime * movespeed * SlopeFactor);
             }
             if (Input.GetKey(KeyCode.S))
             {
-                CC.Move(-withoutyforward * Time.deltaTime * movespeed * SlopeAngle);
+                CC.Move(-withoutyforward * Time.deltaTime * movespeed * SlopeFactor);
             }
             if (Input.GetKey(KeyCode.D))
             {
-                CC.Move(withoutyright * Time.deltaTime * movespeed * SlopeAngle);
+                CC.Move(withoutyright * Time.deltaTime * movespeed * SlopeFactor);
             }
 
         }
@@ -129,11 +129,11 @@ public class Playermovement : MonoBehaviour
 
         if (hit.transform.tag == "Collider1")
         {
-            SlopeAngle = 0.1f;
+            SlopeFactor = 0.1f;
         }
         else
         {
-            SlopeAngle = withoutyforward.magnitude - withoutynormal.magnitude * 1.55f;
+            SlopeFactor = withoutyforward.magnitude - withoutynormal.magnitude * 1.55f;
         }
         
 

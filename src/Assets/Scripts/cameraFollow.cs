@@ -113,10 +113,10 @@ public class camerafollow : MonoBehaviour
     public void youdedson()
     {
         ded = true;
-        StartCoroutine(deathercimt());
+        StartCoroutine(DeathTimer());
     }
 
-    IEnumerator deathercimt()
+    IEnumerator DeathTimer()
     {
         yield return new WaitForSeconds(5f);
         ded = false;
