@@ -83,7 +83,7 @@ public class Bullets : MonoBehaviour
     void Shoot()
     {
         GameObject bullet;
-        bullet = Instantiate(prefab) as GameObject;
+        bullet = Instantiate(prefab);
         bullet.transform.position = transform.position + bulletsource.transform.forward;
         bullet.GetComponent<Rigidbody>().velocity = bulletsource.transform.forward * bulletspeed;
         Destroy(bullet, 3.0f);
@@ -92,7 +92,7 @@ public class Bullets : MonoBehaviour
     void ShootLarge()
     {
         GameObject bullet;
-        bullet = Instantiate(prefab1) as GameObject;
+        bullet = Instantiate(prefab1);
         bullet.transform.position = transform.position + bulletsource.transform.forward;
         bullet.GetComponent<Rigidbody>().velocity = bulletsource.transform.forward * bulletspeed;
         Destroy(bullet, 4.0f);

@@ -225,8 +225,7 @@ public class AvatarCom : MonoBehaviour
             }
             runicTimer.fontSize = 25;
             runicTimer.color = Color.black;
-            string secondvalue = (seconds % 60).ToString("f1");
-            runicTimer.text = "\n" + secondvalue;
+            runicTimer.text = "\n" + (seconds % 60).ToString("f1");
 
         }
         else if (nearegen)
@@ -450,7 +449,7 @@ public class AvatarCom : MonoBehaviour
         {
             if (doubledamage)
             {
-                GameObject bullet = Instantiate(prefab) as GameObject;
+                GameObject bullet = Instantiate(prefab);
                 bullet.transform.position = transform.position + bulletorg.TransformDirection(new Vector3(0f, 0.1f, 0.43f));
                 bullet.GetComponent<Rigidbody>().velocity = bulletorg.TransformDirection(Vector3.forward) * bulletspeed;
                 bullet.GetComponent<bulletinfo>().AD = 20;
@@ -458,7 +457,7 @@ public class AvatarCom : MonoBehaviour
             }
             else
             {
-                GameObject bullet = Instantiate(prefab) as GameObject;
+                GameObject bullet = Instantiate(prefab);
                 bullet.transform.position = transform.position + bulletorg.TransformDirection(new Vector3(0f, 0.1f, 0.43f));
                 bullet.GetComponent<Rigidbody>().velocity = bulletorg.TransformDirection(Vector3.forward) * bulletspeed;
                 bullet.GetComponent<bulletinfo>().AD = 10;
@@ -473,7 +472,7 @@ public class AvatarCom : MonoBehaviour
         {
             if (doubledamage)
             {
-                GameObject bullet = Instantiate(prefab1) as GameObject;
+                GameObject bullet = Instantiate(prefab1);
                 bullet.transform.position = transform.position + bulletorg.TransformDirection(Vector3.forward);
                 bullet.GetComponent<Rigidbody>().velocity = bulletorg.TransformDirection(Vector3.forward) * bulletspeed;
                 bullet.GetComponent<bulletinfo>().AD = 200;
@@ -481,7 +480,7 @@ public class AvatarCom : MonoBehaviour
             }
             else
             {
-                GameObject bullet = Instantiate(prefab1) as GameObject;
+                GameObject bullet = Instantiate(prefab1);
                 bullet.transform.position = transform.position + bulletorg.TransformDirection(Vector3.forward);
                 bullet.GetComponent<Rigidbody>().velocity = bulletorg.TransformDirection(Vector3.forward) * bulletspeed;
                 bullet.GetComponent<bulletinfo>().AD = 100;
@@ -492,7 +491,7 @@ public class AvatarCom : MonoBehaviour
     [PunRPC]
     void ShootaMissile()
     {
-        GameObject bullet = Instantiate(Missile) as GameObject;
+        GameObject bullet = Instantiate(Missile);
         bullet.transform.position = transform.position;
         bullet.transform.rotation = bulletorg.transform.rotation;
         bullet.GetComponent<Rigidbody>().velocity = (bulletorg.transform.forward + new Vector3(Random.Range(-spread, spread), Random.Range(-spread, spread), Random.Range(-spread, spread))) * bulletspeed;

@@ -66,8 +66,7 @@ public class Dronemove : MonoBehaviour
             }
             else
             {
-                float currentangle = transform.eulerAngles.y;
-                transform.rotation = Quaternion.Euler(30, currentangle, 0);
+                transform.rotation = Quaternion.Euler(30, transform.eulerAngles.y, 0);
             }
         }
     }

@@ -27,7 +27,7 @@ public class lmao : MonoBehaviour
             timing = false;
             if (boxhit != 0 && totalbullets != 0)
             {
-                accuracy = ((float)boxhit / (float)totalbullets);
+                accuracy = boxhit / totalbullets;
 
                 Timer.text = "0.0000" + "\n Boxes hit: " + boxhit + "\n Bullets used:" + totalbullets + "\n Accuracy: " + (accuracy * 100) +  "% \n Score: (Accuracy * boxes hit) = " + ((accuracy * 100) * boxhit);
             }

@@ -56,8 +56,7 @@ public class regen : MonoBehaviour
     {
         while(other.GetComponent<AvatarCom>().currentHealth < other.GetComponent<AvatarSetup>().maxHP)
         {
-            double x = other.GetComponent<AvatarSetup>().maxHP * 0.05f;
-            other.GetComponent<AvatarCom>().currentHealth += x;
+            other.GetComponent<AvatarCom>().currentHealth += other.GetComponent<AvatarSetup>().maxHP * 0.05f;
             yield return new WaitForSeconds(0.5f);
         }
         
