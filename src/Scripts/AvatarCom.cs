@@ -144,7 +144,7 @@ public class AvatarCom : MonoBehaviour
                         cooldownLimit += bulletheat;
                     }
                 }
-                else if (Playerinfo.PI.role == 6)
+                else if (Playerinfo.PI.role == Role.ENGINEER)
                 {
                     PV.RPC("ShootaMissile", RpcTarget.All);
                 }
@@ -152,13 +152,13 @@ public class AvatarCom : MonoBehaviour
             if (Input.GetMouseButton(0) && Time.time >= attackrate) //For the given amount of time it'll shoot at a certain spread.
             {
                 attackrate = Time.time + 1f / attackspeed;
-                if (Playerinfo.PI.role == 4)
+                if (Playerinfo.PI.role == Role.GUARD)
                 {
                     PV.RPC("Shoot", RpcTarget.All);
                     SetupAmmo--;
                     cooldownLimit += bulletheat;
                 }
-                else if (SetupAmmo > 0 && Playerinfo.PI.role != 6 && Playerinfo.PI.role != 3)
+                else if (SetupAmmo > 0 && Playerinfo.PI.role != Role.ENGINEER && Playerinfo.PI.role != 3)
                 {
                     PV.RPC("Shoot", RpcTarget.All);
                     SetupAmmo--;

@@ -62,7 +62,7 @@ public class AvatarSetup : MonoBehaviour
     void RPC_AddChar(int whichr)
     {
         Charval = whichr;
-        if (whichr == 0)
+        if (whichr == Role.REPORTER)
         {
             Debug.Log("Rpc_addchar function calls for me to spawn at the rail you tard");
             mychar = Instantiate(Playerinfo.PI.allroles[whichr], gamesetup.GS.otherrails[0].position, transform.rotation, transform);
@@ -89,7 +89,7 @@ public class AvatarSetup : MonoBehaviour
             HP = 300; maxHP = 300;
             CooldownLimit = 300;
         }
-        else if (whichr == 4)
+        else if (whichr == Role.GUARD)
         {
             mychar = Instantiate(Playerinfo.PI.allroles[whichr], transform.position, transform.rotation, transform);
             HP = 500; maxHP = 500;
@@ -99,13 +99,13 @@ public class AvatarSetup : MonoBehaviour
             mychar = Instantiate(Playerinfo.PI.allroles[whichr], transform.position, transform.rotation, transform);
             HP = 150; maxHP = 150;
         }
-        else if (whichr == 6)
+        else if (whichr == Role.ENGINEER)
         {
             mychar = Instantiate(Playerinfo.PI.allroles[5], transform.position, transform.rotation, transform);
             HP = 1000; maxHP = 1000; Ammo = 10;
             MS2.enabled = false; MS3.enabled = false; MS.enabled = false;
         }
-        else if (whichr == 7)
+        else if (whichr == Role.SPECTATOR)
         {
             mychar = Instantiate(Playerinfo.PI.allroles[6], transform.position, transform.rotation, transform);
             MS.enabled = false; MS2.enabled = false; MS3.enabled = false; CS.enabled = false; CooldownLimit = -1;

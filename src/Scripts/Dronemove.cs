@@ -23,7 +23,7 @@ public class Dronemove : MonoBehaviour
         PV = GetComponent<PhotonView>();
         CC = GetComponent<CharacterController>();
         AS = GetComponent<AvatarSetup>();
-        if (Playerinfo.PI.role == 0)
+        if (Playerinfo.PI.role == Role.REPORTER)
         {
             Debug.Log("Yo this dude doesn't need gravity");
         }

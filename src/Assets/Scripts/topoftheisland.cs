@@ -13,7 +13,7 @@ public class topoftheisland : MonoBehaviour
             return;
         }
 
-        if (other.GetComponent<AvatarCom>().myrole() == 4)
+        if (other.GetComponent<AvatarCom>().myrole() == Role.GUARD)
         {
             other.GetComponent<AvatarCom>().Gametext.text = "\n Press U to get large bullets.";
         }

@@ -16,7 +16,7 @@ public class uptheisland : MonoBehaviour
 
         other.GetComponent<AvatarCom>().closenough(true);
 
-        if (other.GetComponent<AvatarSetup>().returnchra() == 4)
+        if (other.GetComponent<AvatarSetup>().returnchra() == Role.GUARD)
         {
 
             if (Input.GetKeyDown(KeyCode.U))
